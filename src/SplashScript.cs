@@ -9,6 +9,11 @@ using UnityEngine.UI;
 
  public Image filedbar; 
 
+	void Start()
+	{
+		StartCoroutine(Splashwait());
+	}
+
 	public void SplashBtn()
 	{
 		Application.LoadLevel(1);

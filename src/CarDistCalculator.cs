@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Marks a car that ParkingSpot counts.
+/// </summary>
+public class CarDistCalculator : MonoBehaviour {
+}
