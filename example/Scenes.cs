@@ -55,7 +55,9 @@ public static class Scenes {
 		GameObject walker = Make ("Walker", "Untagged", new Vector3 (100, 0, 0), typeof(CharacterController), typeof(PapulationScript));
 		Make ("start", "Untagged", new Vector3 (100, 0, 1)).transform.parent = walker.transform;
 		Make ("end", "Untagged", new Vector3 (100, 0, 3)).transform.parent = walker.transform;
-		Make ("pIndication", "Untagged", Vector3.zero, typeof(Image)).GetComponent<Image> ().enabled = false;
+		Image meter = Make ("pIndication", "Untagged", Vector3.zero, typeof(Image)).GetComponent<Image> ();
+		meter.enabled = false;
+		meter.fillAmount = 0;
 		Make ("ParkingSpot", "Untagged", new Vector3 (0, 0, -50), typeof(ParkingSpot));
 		Make ("Car", "Player", new Vector3 (0, 0, -50), typeof(Rigidbody), typeof(BoxCollider), typeof(CarDistCalculator));
 		Make ("PoliceCar", "Police", new Vector3 (0, 0, -50), typeof(Rigidbody), typeof(BoxCollider), typeof(CarDistCalculator));
