@@ -11,10 +11,13 @@ using Xunit;
 public class Play {
 	protected StringWriter output = new StringWriter ();
 
-	protected void Load (int scene) {
+	protected Play () {
 		PlayerPrefs.DeleteAll ();
 		Time.timeScale = 1;
 		Console.SetOut (output);
+	}
+
+	protected void Load (int scene) {
 		Program.Start (scene);
 	}
 
@@ -30,6 +33,10 @@ public class Play {
 
 	protected static object Get (string path) {
 		return Program.Value (path);
+	}
+
+	protected int Count (string text) {
+		return output.ToString ().Split (text).Length - 1;
 	}
 
 	protected static bool Shown (string name) {
