@@ -40,21 +40,21 @@ public static class Program {
 			object value = Value (rest);
 			Console.WriteLine (rest + " = " + (value is IEnumerable && !(value is string) ? string.Join (", ", ((IEnumerable)value).Cast<object> ()) : value));
 		} else if (words [0] == "call" || words [0] == "set") {
-			int dot = rest.IndexOf ('.'), space = rest.IndexOf (' ', dot);
-			string member = space < 0 ? rest.Substring (dot + 1) : rest.Substring (dot + 1, space - dot - 1), arg = space < 0 ? null : rest.Substring (space + 1);
-			object target = Owner (rest.Substring (0, dot), member);
-			MemberInfo info = target.GetType ().GetMember (member, Members) [0];
+			int space = rest.IndexOf (' ', rest.IndexOf ('.'));
+			string arg = space < 0 ? null : rest.Substring (space + 1);
+			object owner;
+			MemberInfo info = Member (space < 0 ? rest : rest.Substring (0, space), out owner);
 			if (info is MethodInfo) {
 				ParameterInfo[] parameters = ((MethodInfo)info).GetParameters ();
 				object value = parameters.Length == 0 ? null : Parse (arg, parameters [0].ParameterType);
-				if (target is Component)
-					((Component)target).gameObject.SendMessage (member, value);
+				if (owner is Component)
+					((Component)owner).gameObject.SendMessage (info.Name, value);
 				else
-					((MethodInfo)info).Invoke (target, parameters.Length == 0 ? null : new[] { value });
+					((MethodInfo)info).Invoke (owner, parameters.Length == 0 ? null : new[] { value });
 			} else if (info is FieldInfo)
-				((FieldInfo)info).SetValue (target, Parse (arg, ((FieldInfo)info).FieldType));
+				((FieldInfo)info).SetValue (owner, Parse (arg, ((FieldInfo)info).FieldType));
 			else
-				((PropertyInfo)info).SetValue (target, Parse (arg, ((PropertyInfo)info).PropertyType));
+				((PropertyInfo)info).SetValue (owner, Parse (arg, ((PropertyInfo)info).PropertyType));
 		} else if (words [0] != "")
 			Console.WriteLine ("unknown command: " + line);
 	}
@@ -63,11 +63,16 @@ public static class Program {
 	/// The value of OBJECT.MEMBER, as get prints it.
 	/// </summary>
 	public static object Value (string path) {
+		object owner;
+		MemberInfo info = Member (path, out owner);
+		return info is FieldInfo ? ((FieldInfo)info).GetValue (owner) : ((PropertyInfo)info).GetValue (owner);
+	}
+
+	static MemberInfo Member (string path, out object owner) {
 		int dot = path.IndexOf ('.');
 		string member = path.Substring (dot + 1);
-		object owner = Owner (path.Substring (0, dot), member);
-		MemberInfo info = owner.GetType ().GetMember (member, Members) [0];
-		return info is FieldInfo ? ((FieldInfo)info).GetValue (owner) : ((PropertyInfo)info).GetValue (owner);
+		owner = Owner (path.Substring (0, dot), member);
+		return owner.GetType ().GetMember (member, Members) [0];
 	}
 
 	/// <summary>
