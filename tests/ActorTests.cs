@@ -4,11 +4,6 @@ using UnityEngine.UI;
 using Xunit;
 
 public class ActorTests : Play {
-	void Playing (int level) {
-		Level (level);
-		Run ("wait 1", "call LevelManager.HideInstruction");
-	}
-
 	static T Of<T> (string name) where T : Component {
 		return GameObject.Find (name).GetComponent<T> ();
 	}

@@ -2,11 +2,6 @@ using UnityEngine;
 using Xunit;
 
 public class LevelTests : Play {
-	void Playing (int level) {
-		Level (level);
-		Run ("wait 1", "call LevelManager.HideInstruction");
-	}
-
 	[Fact]
 	public void LevelSevenStartsOnTheCarThenPauses () {
 		Level (7);

@@ -26,6 +26,11 @@ public class Play {
 		GameManager.Instance.CurrentLevel = level;
 	}
 
+	protected void Playing (int level) {
+		Level (level);
+		Run ("wait 1", "call LevelManager.HideInstruction");
+	}
+
 	protected static void Run (params string[] lines) {
 		foreach (string line in lines)
 			Program.Run (line);
