@@ -16,7 +16,7 @@ namespace UnityEngine {
 		}
 
 		public static void Destroy (Object obj, float t = 0) {
-			Engine.doomed.Add (new KeyValuePair<Object, float> (obj, Time.time + t));
+			Engine.doomed.Add (new KeyValuePair<Object, double> (obj, Engine.After (t)));
 		}
 
 		public static Object FindObjectOfType (Type type) {
@@ -167,7 +167,7 @@ namespace UnityEngine {
 		internal MonoBehaviour owner;
 		internal IEnumerator steps;
 		object wait;
-		float until;
+		double until;
 		int frame;
 
 		internal bool Next () {
@@ -176,14 +176,14 @@ namespace UnityEngine {
 			wait = steps.Current;
 			frame = Engine.frame;
 			if (wait is WaitForSeconds)
-				until = Time.time + ((WaitForSeconds)wait).seconds - 0.001f;
+				until = Engine.After (((WaitForSeconds)wait).seconds);
 			return true;
 		}
 
 		internal bool Ready {
 			get {
 				if (wait is WaitForSeconds)
-					return Engine.frame > frame && Time.time >= until;
+					return Engine.frame > frame && Engine.clock >= until;
 				if (wait is AsyncOperation)
 					return ((AsyncOperation)wait).isDone;
 				return Engine.frame > frame;
@@ -231,7 +231,8 @@ namespace UnityEngine {
 		public static Dictionary<int, Action> Scenes = new Dictionary<int, Action> ();
 		public static List<GameObject> Objects = new List<GameObject> ();
 		internal static List<Routine> routines = new List<Routine> ();
-		internal static List<KeyValuePair<Object, float>> doomed = new List<KeyValuePair<Object, float>> ();
+		internal static List<KeyValuePair<Object, double>> doomed = new List<KeyValuePair<Object, double>> ();
+		internal static double clock;
 		internal static AsyncOperation loading;
 		internal static int frame, level = -1;
 
@@ -247,7 +248,8 @@ namespace UnityEngine {
 		public static void Frame (float dt) {
 			frame++;
 			Time.deltaTime = dt * Time.timeScale;
-			Time.time += Time.deltaTime;
+			clock += Time.deltaTime;
+			Time.time = (float)clock;
 			if (loading != null) {
 				if (loading.progress < .9f)
 					loading.progress = .9f;
@@ -271,8 +273,8 @@ namespace UnityEngine {
 			foreach (Routine r in routines.ToArray ())
 				if (r.owner.destroyed || (r.Ready && !r.Next ()))
 					routines.Remove (r);
-			foreach (KeyValuePair<Object, float> d in doomed.ToArray ())
-				if (d.Value <= Time.time) {
+			foreach (KeyValuePair<Object, double> d in doomed.ToArray ())
+				if (d.Value <= clock) {
 					doomed.Remove (d);
 					Remove (d.Key);
 				}
@@ -286,6 +288,14 @@ namespace UnityEngine {
 				level = -1;
 				Load (index);
 			}
+		}
+
+		/// <summary>
+		/// The scaled time that a wait of this many seconds ends at. The clock is kept in double, and
+		/// a millisecond's slack lets a wait end on the frame whose time reaches it.
+		/// </summary>
+		internal static double After (float seconds) {
+			return clock + seconds - 0.001;
 		}
 
 		static void Remove (Object target) {
