@@ -90,9 +90,11 @@ public class ParkingSpot : MonoBehaviour {
 			GameManager.Instance.LevelCheck();
 			// Making the car kinematic freezes it in place once the spot is done.
 			car.GetComponent<Rigidbody>().isKinematic = true;
+			yield break;
 		}
 
-		// Cleared on both paths so that OnTriggerStay can start the next step.
+		// Cleared only while the meter is short, so that OnTriggerStay can start the next step and a
+		// finished spot takes no further objective.
 		mParking = false;
 	}
 

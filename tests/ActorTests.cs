@@ -101,6 +101,8 @@ public class ActorTests : Play {
 		Assert.True (Of<Image> ("pIndication").enabled);
 		Assert.Equal (1, GameManager.Instance.Objectives);
 		Assert.True (Of<Rigidbody> ("Car").isKinematic);
+		Run ("call ParkingSpot.OnTriggerStay Car", "wait 0.12");
+		Assert.Equal (1, GameManager.Instance.Objectives);
 		Run ("call ParkingSpot.OnTriggerExit PoliceCar");
 		Assert.Equal (1, Of<Image> ("pIndication").fillAmount);
 		Run ("call ParkingSpot.OnTriggerExit Car");
