@@ -232,7 +232,7 @@ public class LevelManager : MonoBehaviour {
 	
 		UpdateLevel ();
 		BucksCheck ();
-		if (GameManager.Instance.CurrentLevel == 6) {
+		if (GameManager.Instance.CurrentLevel == 10) {
 			FinalComplete.SetActive (true);
 		
 				} else {
@@ -279,6 +279,7 @@ public class LevelManager : MonoBehaviour {
 		{
 			Preferences.Instance.RevivePotion--;
 			totalrevive.text=Preferences.Instance.RevivePotion.ToString();
+			Time.timeScale=1;
 			retrive.SetActive (false);
 			Player_Main.GetComponent<Opsive.ThirdPersonController.CharacterRespawner> ().Spawn ();
 			GameManager.Instance.GameStatus = "asc";
@@ -404,8 +405,8 @@ public class LevelManager : MonoBehaviour {
 		}
 
 
-		// Example: 45 s, health 80 and 3 headshots give 5000 + 5000 + 1500 = 11500. Currency is
-		// then set to this total.
+		// Example: 45 s, health 80 and 3 headshots give 5000 + 5000 + 1500 = 11500. This total is
+		// then added to the currency.
 		Preferences.Instance.TotalBucks =  TimeBucks + HealthBucks+(GameManager.Instance.headShootBonus*500);
 		StartCoroutine(CoinsAdjustwait(HealthBonus, HealthBucks,0));
 		StartCoroutine(CoinsAdjustwait(TimeBonus, TimeBucks,1));
@@ -560,6 +561,7 @@ public class LevelManager : MonoBehaviour {
 	//	--------ENDING-------
 	public void ExitGame(){
 		
+		Time.timeScale = 1f;
 		StartCoroutine (LevelStart (1));	
 		
 

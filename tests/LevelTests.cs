@@ -55,15 +55,16 @@ public class LevelTests : Play {
 	}
 
 	[Fact]
-	public void LevelSixShowsTheFinalDialogAndOnlyTheNewestLevelUnlocks () {
+	public void LevelTenShowsTheFinalDialogAndOnlyTheNewestLevelUnlocks () {
 		Preferences.Instance.LevelUnlock = 6;
 		Playing (6);
 		Run ("set GameManager.Objectives 0", "call LevelManager.LevelCheck", "wait 2.1");
-		Assert.True (Shown ("FinalComplete") && !Shown ("LevelComplete"));
+		Assert.True (Shown ("LevelComplete") && !Shown ("FinalComplete"));
 		Assert.Equal (6, Preferences.Instance.LevelUnlock);
 		Preferences.Instance.Level = Preferences.Instance.LevelUnlock = 10;
 		Playing (10);
 		Run ("set GameManager.Objectives 0", "call LevelManager.LevelCheck", "wait 2.1");
+		Assert.True (Shown ("FinalComplete") && !Shown ("LevelComplete"));
 		Assert.Equal (10, Preferences.Instance.LevelUnlock);
 	}
 
@@ -106,6 +107,7 @@ public class LevelTests : Play {
 		Assert.False (Shown ("retrive"));
 		Assert.Equal (100f, Get ("Player.CurrentHealth"));
 		Assert.Equal ("asc", GameManager.Instance.GameStatus);
+		Assert.Equal (1, Time.timeScale);
 	}
 
 	[Fact]
@@ -161,8 +163,9 @@ public class LevelTests : Play {
 		Load (3);
 		Run ("wait 1", "call LevelManager.MainMenu", "wait 0.04");
 		Load (3);
-		Run ("wait 0.1", "call LevelManager.ExitGame", "wait 0.04");
+		Run ("wait 1", "call LevelManager.ExitGame", "wait 0.04");
 		Assert.Equal (2, Count ("Main menu"));
+		Assert.Equal (1, Time.timeScale);
 	}
 
 	[Fact]
