@@ -76,14 +76,16 @@ public static class Program {
 	}
 
 	/// <summary>
-	/// GameManager or ConsoliAds for their Instance; else the first component of that GameObject that
-	/// has the member, then the GameObject itself.
+	/// GameManager, ConsoliAds or Preferences for their Instance; else the first component of that
+	/// GameObject that has the member, then the GameObject itself.
 	/// </summary>
 	static object Owner (string name, string member) {
 		if (name == "GameManager")
 			return GameManager.Instance;
 		if (name == "ConsoliAds")
 			return ConsoliAds.Instance;
+		if (name == "Preferences")
+			return Preferences.Instance;
 		GameObject found = Find (name);
 		object owner = found.GetComponents<Component> ().FirstOrDefault (c => c.GetType ().GetMember (member, Members).Length > 0);
 		return owner ?? found;
