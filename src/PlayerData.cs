@@ -33,7 +33,7 @@ public class PlayerData : MonoBehaviour {
 	public float PlayerHealth {
 		
 		get{
-		return _healthmonitor.CurrentHealth;;
+		return _healthmonitor.CurrentHealth;
 		}
 		set{
 
