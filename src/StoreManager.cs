@@ -142,9 +142,9 @@ public class StoreManager : MonoBehaviour {
 	/// The item's name selects a Bullets slot from 0 to 4, so the names and the array order must
 	/// match.
 	/// </summary>
-	public void onBulletClick (GameObject item1)
+	public void onBulletClick (GameObject item)
 	{
-		switch (item1.name) {
+		switch (item.name) {
 				case "Pistol1Bullets":		
 						if (GameCurrency.Instance.Currency >= Bullets [0].itemPrice) {
 								// Rounds added are (int)itemPrice / perUnitPrice, using integer
